@@ -1,0 +1,38 @@
+using System;
+using System.Windows.Forms;
+
+namespace CRS290NET.gui
+{
+	public class FolderBrowserDialog : System.Windows.Forms.CommonDialog {
+			
+		private FolderBrowserForm m_dialog;
+
+		public FolderBrowserDialog() : base() {
+			m_dialog = new FolderBrowserForm();
+		}
+
+		public DialogResult ShowDialog() {
+			return m_dialog.ShowDialog(); 
+		}
+
+		public void Reset() {
+			m_dialog.Reset(); 
+		}
+
+		public string SelectedPath {
+			get {
+				return m_dialog.SelectedPath; 
+			}
+			set {
+				m_dialog.SelectedPath = value; 
+			}
+		}
+
+		public void Dispose() {
+			try {
+				m_dialog.Dispose();
+			} catch (Exception) {
+			}
+		}
+	}
+}
