@@ -304,6 +304,7 @@ namespace CRS290NET.gui
                     String text = CRS290NET.Properties.Resources.addDevBookmarkText;
                     if (MessageDialog.showConfirmation(title, text)) {
                         device.Bookmarked = true;
+                        State.getInstance().store();
                     }
 
                 }
@@ -418,6 +419,13 @@ namespace CRS290NET.gui
             /// Execute device associated command
             /// </summary>
             public override void execute() {
+                execute(device, panel.getId());
+            }
+
+            /// <summary>
+            /// Runs a device from the panel with id parentId, which the opened panel returns to.
+            /// </summary>
+            public static void execute(Device device, short parentId) {
                 State state = State.getInstance();
                 Comunicator comunicator = state.SelectedComunicator;
                 // Scenarios
@@ -438,17 +446,17 @@ namespace CRS290NET.gui
                 // Security
                 else if (device.isSAI_PARTIALIZED()) {
 
-                    state.SelectedDevice = this.device;
+                    state.SelectedDevice = device;
 
                     // Partialized security devices open a partition list rather than the command
                     // grid.
-                    GSMCRSMainForm.setMainPanel(new ShowPartializationsPanel(this.panel.getId()));
+                    GSMCRSMainForm.setMainPanel(new ShowPartializationsPanel(parentId));
 
                 }
                 // Comfort and Settings
                 else {
-                    state.SelectedDevice = this.device;
-                    GSMCRSMainForm.setMainPanel(new ShowCommandsPanel(this.panel.getId()));
+                    state.SelectedDevice = device;
+                    GSMCRSMainForm.setMainPanel(new ShowCommandsPanel(parentId));
 
                 }
             }
