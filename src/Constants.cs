@@ -301,10 +301,11 @@ namespace CRS290NET
         public static Color EDIT_LABEL_COLOR_FORM = Color.White;
 
         /// <summary>
-        /// FromArgb(int) reads the value as 0xAARRGGBB, so these values give a zero alpha byte.
+        /// FromArgb(int) reads the value as 0xAARRGGBB and these values have no alpha byte, so
+        /// full alpha is set on them.
         /// </summary>
-        public static Color FIELD_BACKGROUND = Color.FromArgb(15132390);
-        public static Color FIELD_BACKGROUND_FOCUSED = Color.FromArgb(16772557);
+        public static Color FIELD_BACKGROUND = Color.FromArgb(255, Color.FromArgb(15132390));
+        public static Color FIELD_BACKGROUND_FOCUSED = Color.FromArgb(255, Color.FromArgb(16772557));
         
         // LABEL FONTS PARAMETERS
         public static FontFamily EDIT_LABEL_FONT_FAMILY = FontFamily.GenericSerif;
@@ -332,12 +333,11 @@ namespace CRS290NET
         public static int BORDER_SIZE = 3;
 
         /// <summary>
-        /// Same as above: the alpha byte comes from the integer's top bits, and for these values it
-        /// is zero.
+        /// Same as above: full alpha is set on the RGB values.
         /// </summary>
-        public static Color INFO_DIALOG_COLOR = Color.FromArgb(35650);
-        public static Color ERROR_DIALOG_COLOR = Color.FromArgb(16714522);
-        public static Color CONFIRMATION_DIALOG_COLOR = Color.FromArgb(16760320);
+        public static Color INFO_DIALOG_COLOR = Color.FromArgb(255, Color.FromArgb(35650));
+        public static Color ERROR_DIALOG_COLOR = Color.FromArgb(255, Color.FromArgb(16714522));
+        public static Color CONFIRMATION_DIALOG_COLOR = Color.FromArgb(255, Color.FromArgb(16760320));
 
         // CREDIT
         public static CreditRequestType CREDIT_VODAFONE_TYPE = CreditRequestType.CALL;
@@ -358,6 +358,8 @@ namespace CRS290NET
 
         //SAI PARTIALIZATIONS
         public static String SAI_PARTIALIZATION_NOT_CONFIGURED = "PART_NOT_CONF";
+        // number of alarm sections, as many as Device's default partializations
+        public static int PARTIALIZATIONS = 9;
 
         #endregion
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using CRS290NET.gui;
-using CRS290NET.log;
 
 namespace CRS290NET
 {

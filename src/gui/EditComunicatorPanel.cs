@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Microsoft.WindowsMobile.PocketOutlook;
 using Microsoft.WindowsCE.Forms;
 using CRS290NET.gui.controller;
-using CRS290NET.gui.entities;
 
 namespace CRS290NET.gui
 {

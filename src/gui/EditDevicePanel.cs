@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CRS290NET.communication;
 using Microsoft.WindowsCE.Forms;
 using System.Linq;
 using CRS290NET.gui.controller;
@@ -404,7 +403,7 @@ namespace CRS290NET.gui
                 // The partialized companion device is handled only for SAI on CRS2; for any other
                 // type the partial fields are ignored even if filled in.
                 if (deviceTypeCombo.getSelectedArea() == DeviceAreas.SAI &&
-                    state.SelectedComunicator.getType() == ComunicatorType.CRS2
+                    state.SelectedComunicator.getType() == ComunicatorTypes.COM_1942
                     )
                 {
                     Partialization[] pars = partPanel.getPartializaions();
@@ -479,7 +478,7 @@ namespace CRS290NET.gui
             // Uses the stored device's area, not the combo's. Any partial name that is null counts
             // as a change.
             if (selectedDevice.Area == DeviceAreas.SAI &&
-                    State.getInstance().SelectedComunicator.getType() == ComunicatorType.CRS2
+                    State.getInstance().SelectedComunicator.getType() == ComunicatorTypes.COM_1942
                     )
             {
                 Device parDev = State.getInstance().SelectedComunicator.Devices.FirstOrDefault(d => d.isSAI_PARTIALIZED());
@@ -743,7 +742,7 @@ namespace CRS290NET.gui
 
             // Partial-zone fields are shown only for SAI on a CRS2 communicator, matching the
             // condition save uses before it writes the partialized device.
-            if (area == DeviceAreas.SAI && comunicator.getType() == ComunicatorType.CRS2)
+            if (area == DeviceAreas.SAI && comunicator.getType() == ComunicatorTypes.COM_1942)
             {
                 panel.ParLabel.Visible = true;
                 panel.NameParText.Visible = true;

@@ -15,8 +15,12 @@ namespace CRS290NET.gui
 			return m_dialog.ShowDialog(); 
 		}
 
-		public void Reset() {
+		public override void Reset() {
 			m_dialog.Reset(); 
+		}
+
+		protected override bool RunDialog(IntPtr hwndOwner) {
+			return m_dialog.ShowDialog() == DialogResult.OK;
 		}
 
 		public string SelectedPath {

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
-using CRS290NET.logControl;
-using CRS290NET.commands;
 
 namespace CRS290NET.gui
 {

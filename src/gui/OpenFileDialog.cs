@@ -23,11 +23,15 @@ namespace CRS290NET.gui {
         /// Restores the starting folder and filter and reloads the list so a reused dialog starts
         /// fresh.
         /// </summary>
-        public void Reset()
+        public override void Reset()
         {
             m_fl.InitialDirectory= Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
             m_fl.Filter="*.*";
             m_fl.RefreshList();
+        }
+        protected override bool RunDialog(IntPtr hwndOwner)
+        {
+            return m_fl.ShowDialog() == DialogResult.OK;
         }
         public string FileName
         {

@@ -23,8 +23,8 @@ namespace CRS290NET.gui {
             this.FormBorderStyle = FormBorderStyle.None;
             this.WindowState = FormWindowState.Maximized;
             this.TopMost = true;
-            // The colour is a packed ARGB integer; its top byte is zero, so alpha is zero.
-            this.BackColor = Color.FromArgb(13353920);
+            // The colour is a packed RGB integer with no alpha byte, so full alpha is set on it.
+            this.BackColor = Color.FromArgb(255, Color.FromArgb(13353920));
 
             timer = new System.Windows.Forms.Timer();
             // The splash closes by itself after three seconds.

@@ -117,7 +117,7 @@ namespace CRS290NET.gui
                     {
                         if (code.StartsWith(codeDevice))
                         {
-                            if (area == DeviceAreas.MAIN)
+                            if (area == DeviceAreas.LIGHTS)
                             {
                                 if (n < 1 || n > 2)
                                     throw new DeviceCodeException();
