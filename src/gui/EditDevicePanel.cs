@@ -339,6 +339,7 @@ namespace CRS290NET.gui
             try
             {
                 ValidatorInputData.validateName(nameText.Text);
+                ValidatorInputData.validateCode(selectedComunicator, deviceTypeCombo.getSelectedArea(), gsmIdText.Text);
 
                 bool partEnabled = false;
                 Partialization[] pars = partPanel.getPartializaions();
