@@ -195,7 +195,8 @@ namespace CRS290NET.gui
             
             try
             {
-                double d = Double.Parse(temperature);
+                // The point was turned into a comma above, so the comma is the decimal mark.
+                double d = Double.Parse(temperature, new System.Globalization.CultureInfo("it-IT"));
                 if (d > Constants.TEMPERATURE_UPPER_BOUND || d < Constants.TEMPERATURE_LOWER_BOUND)
                 {
                     throw new TemperatureException();
