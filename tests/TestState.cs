@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using CRS290NET;
@@ -63,6 +64,36 @@ namespace CRS290NET.Tests
                 Console.SetOut(old);
             }
             return writer.ToString();
+        }
+
+        /// <summary>
+        /// Every control of type T under root, in the order of the control tree.
+        /// </summary>
+        public static List<T> find<T>(Control root) where T : Control
+        {
+            List<T> result = new List<T>();
+            foreach (Control c in root.Controls)
+            {
+                if (c is T)
+                {
+                    result.Add((T)c);
+                }
+                result.AddRange(find<T>(c));
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The texts of the items in a panel's menu.
+        /// </summary>
+        public static List<string> menu(ApplicationPanel panel)
+        {
+            List<string> result = new List<string>();
+            foreach (MenuItem item in panel.getMenuPanel().MenuItems[0].MenuItems)
+            {
+                result.Add(item.Text);
+            }
+            return result;
         }
 
         /// <summary>
