@@ -25,6 +25,23 @@ namespace CRS290NET.Tests
         }
 
         [Fact]
+        public void FocusedDeviceMenuOffersAddBookmarkOnlyWhenNotBookmarked()
+        {
+            State state = TestState.fresh();
+            Comunicator unit = TestState.unit1942(TestState.device("Hall", "GR1", DeviceAreas.LIGHTS));
+            unit.BookmarksEnabled = true;
+            state.SelectedComunicator = unit;
+            state.SelectedArea = DeviceAreas.LIGHTS;
+            ShowDevicesPanel panel = new ShowDevicesPanel();
+
+            panel.changeMenu(true);
+            Assert.Equal(new[] { Resources.run, Resources.newDevice, Resources.editDevice, Resources.deleteDevice,
+                Resources.addBookmark, Resources.setup, Resources.help }, TestState.menu(panel).ToArray());
+            panel.changeMenu(false);
+            Assert.DoesNotContain(Resources.addBookmark, TestState.menu(panel));
+        }
+
+        [Fact]
         public void DeviceSlotsFollowTheModel()
         {
             Comunicator unit = Comunicator.getComunicator(ComunicatorTypes.COM_1913);

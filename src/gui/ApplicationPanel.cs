@@ -243,11 +243,12 @@ namespace CRS290NET.gui
         }       
 
         /// <summary>
-        /// Null is ignored, so items that were never created can be passed without a check.
+        /// Null and items not in the menu are ignored, so items that were never created or added
+        /// can be passed without a check (Mono throws on removing an absent item).
         /// </summary>
         public void removeMenuItem(MenuItem item)
         {
-            if (item != null)
+            if (item != null && menuItem.MenuItems.Contains(item))
             {
                 menuItem.MenuItems.Remove(item);
             }
