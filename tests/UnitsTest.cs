@@ -71,6 +71,24 @@ namespace CRS290NET.Tests
         }
 
         [Fact]
+        public void ShownScreenFillsTheWindow()
+        {
+            TestState.fresh();
+            GSMCRSMainForm form = GSMCRSMainForm.getInstance();
+            form.Show();
+            try
+            {
+                GSMCRSMainForm.setMainPanel(new ShowComunicatorPanel());
+
+                Assert.Equal(form.ClientSize.Width, TestState.shown().Width);
+            }
+            finally
+            {
+                form.Hide();
+            }
+        }
+
+        [Fact]
         public void TopScreensExitAndOthersGoBack()
         {
             TestState.fresh();

@@ -72,7 +72,8 @@ namespace CRS290NET.gui
         /// <summary>
         /// Uses the static form directly, so getInstance must have run before this is called. The
         /// soft input panel is disabled before the panel is swapped, and the window title and menu
-        /// are then replaced by the new panel's.
+        /// are then replaced by the new panel's. The new panel is laid out at once, so a docked
+        /// panel fills the form under Mono too.
         /// </summary>
         public static void setMainPanel(ApplicationPanel panel)
         {
@@ -93,7 +94,7 @@ namespace CRS290NET.gui
             form.Controls.Add(form.mainPanel);
             form.Text = form.mainPanel.Title;
             form.Menu = form.mainPanel.getMenuPanel();
-            form.ResumeLayout(false);
+            form.ResumeLayout(true);
             
         }
 
