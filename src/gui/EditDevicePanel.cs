@@ -401,7 +401,7 @@ namespace CRS290NET.gui
                 State state = State.getInstance();
 
                 state.SelectedComunicator.addDevice(dev);
-                // The partialized companion device is handled only for SAI on CRS2; for any other
+                // The partialized companion device is handled only for SAI on a 01942; for any other
                 // type the partial fields are ignored even if filled in.
                 if (deviceTypeCombo.getSelectedArea() == DeviceAreas.SAI &&
                     state.SelectedComunicator.getType() == ComunicatorTypes.COM_1942
@@ -741,7 +741,7 @@ namespace CRS290NET.gui
             panel.GsmIdText.Enabled = area != DeviceAreas.SAI;
             panel.GsmIdText.Invalidate();
 
-            // Partial-zone fields are shown only for SAI on a CRS2 communicator, matching the
+            // Partial-zone fields are shown only for SAI on a 01942 communicator, matching the
             // condition save uses before it writes the partialized device.
             if (area == DeviceAreas.SAI && comunicator.getType() == ComunicatorTypes.COM_1942)
             {
