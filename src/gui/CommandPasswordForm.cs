@@ -77,7 +77,8 @@ namespace CRS290NET.gui
             this.Controls.Add(passwordText);
             this.Controls.Add(passwordLabel);
 
-            this.Height = passwordLabel.Height + passwordText.Height + atemptsLeftLabel.Height;
+            // The client area holds the three rows; the menu lies outside it.
+            this.ClientSize = new Size(this.ClientSize.Width, passwordLabel.Height + passwordText.Height + atemptsLeftLabel.Height);
         }
 
         public void undoItem_Click(object sender, EventArgs e)
