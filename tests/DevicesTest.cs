@@ -66,6 +66,20 @@ namespace CRS290NET.Tests
         }
 
         [Fact]
+        public void NamedSectionsAreConfigured()
+        {
+            PartializationPanel panel = new PartializationPanel(new Device().Partializations, true);
+            var names = TestState.find<CustomTextBox>(panel);
+            names[names.Count - 1].Text = "Garage";
+            names[names.Count - 3].Text = "Hall";
+
+            Partialization[] parts = panel.getPartializaions();
+
+            Assert.Equal(new[] { true, false, true, false, false, false, false, false, false },
+                System.Array.ConvertAll(parts, p => p.Configured));
+        }
+
+        [Fact]
         public void GsmIdMustFitTheModelAndArea()
         {
             Comunicator c1942 = Comunicator.getComunicator(ComunicatorTypes.COM_1942);

@@ -58,7 +58,7 @@ namespace CRS290NET.gui
                     selectedCheckbox.Checked = part.IsChecked;
                     TabIndex = index;
                 }
-                selectedCheckbox.CheckStateChanged += new EventHandler(selectedCheckbox_CheckStateChanged);
+                selectedCheckbox.CheckedChanged += new EventHandler(selectedCheckbox_CheckStateChanged);
                 partName.TextChanged += new EventHandler(partName_TextChanged);
                 Controls.Add(partName);
                 Controls.Add(selectedCheckbox);
