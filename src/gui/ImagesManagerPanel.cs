@@ -153,8 +153,8 @@ namespace CRS290NET.gui {
         protected void deleteItem_Click(object sender, EventArgs e) {
             String title = CRS290NET.Properties.Resources.deleteImageTitle;
             String message = CRS290NET.Properties.Resources.deleteImageText;
+            ImageWrapperButton button = (ImageWrapperButton)gridPanel.getFocusedControl();
             if (MessageDialog.showConfirmation(title, message)) {
-                ImageWrapperButton button = (ImageWrapperButton)gridPanel.getFocusedControl();
                 ImageWrapper iw = button.Iw;
                 // Only file images can be deleted; built-in images are ignored.
                 if (iw != null && iw.isFile()) {
