@@ -72,8 +72,8 @@ namespace CRS290NET.gui
         /// <summary>
         /// Uses the static form directly, so getInstance must have run before this is called. The
         /// soft input panel is disabled before the panel is swapped, and the window title and menu
-        /// are then replaced by the new panel's. The new panel is laid out at once, so a docked
-        /// panel fills the form under Mono too.
+        /// are then replaced by the new panel's. The form scrolls back to its top, so the new panel
+        /// opens there under Mono, and it is laid out at once, so a docked panel fills the form too.
         /// </summary>
         public static void setMainPanel(ApplicationPanel panel)
         {
@@ -90,6 +90,7 @@ namespace CRS290NET.gui
                     form.Controls.RemoveAt(i);
                 }
             }
+            form.AutoScrollPosition = new System.Drawing.Point(0, 0);
             form.mainPanel = panel;
             form.Controls.Add(form.mainPanel);
             form.Text = form.mainPanel.Title;
