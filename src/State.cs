@@ -358,6 +358,7 @@ namespace CRS290NET
                     {
                         password = null;
                     }
+                    cpf.Dispose();
                     if (password != null)
                     {
                         signedIn = myState.selectedComunicator.Password.Equals(password);
@@ -391,7 +392,7 @@ namespace CRS290NET
                 // its setup screen; otherwise the list of units opens.
                 myState.store();
                 String title = Resources.wrongPasswordTrialTitle;
-                String message = Resources.wrongPasswordTrialTitle;
+                String message = Resources.wrongPasswordError;
                 MessageDialog.showError(title, message);
                 if (comunicatorsCount == 1)
                 {

@@ -104,9 +104,9 @@ namespace CRS290NET
         public static ImageWrapper getFileImageWrapper(short i)
         {
             ImageWrapper result = null;
+            FileStream fileinfo = null;
             try
             {
-                FileStream fileinfo = null;
                 if (checkPicFile(i))
                     fileinfo = new FileStream(IMPORTED_PICS_FOLDER + "/" + i, FileMode.Open);
                 Bitmap img = null;
@@ -123,6 +123,8 @@ namespace CRS290NET
             catch (Exception ex)
             {
                 result = null;
+                if (fileinfo != null)
+                    fileinfo.Close();
             }
             return result;
         }
@@ -159,18 +161,20 @@ namespace CRS290NET
         public static bool addFileImageWrapper(string filename)
         {
             bool result = false;
+            FileStream fileinfo = null;
             try
             {
                 State state = State.getInstance();
                 short index = state.FileImageWrapperCounter;
                 if (checkPicsFolder())
                 {
-                    FileStream fileinfo = new FileStream(filename, FileMode.Open);
+                    fileinfo = new FileStream(filename, FileMode.Open);
                     Bitmap bitmap = new Bitmap(fileinfo);
                     if (bitmap != null)
                     {
                         Image resizedBitmap = scaleImage(bitmap,
                         Constants.ICON_WIDTH, Constants.ICON_WIDTH);
+                        fileinfo.Close();
                         FileStream filestream = new FileStream(
                              IMPORTED_PICS_FOLDER + "/" + index,
                              FileMode.Create);
@@ -185,6 +189,8 @@ namespace CRS290NET
             catch (Exception)
             {
                 result = false;
+                if (fileinfo != null)
+                    fileinfo.Close();
                 throw new ImageImportException();
             }
             return result;
@@ -223,12 +229,13 @@ namespace CRS290NET
         /// </summary>
         public static void checkFile(string filename)
         {
+            FileStream outputStreamW = null;
             try
             {
                 Utilities.key.Key = System.Text.Encoding.ASCII.GetBytes(SECRET);
                 key.IV = System.Text.Encoding.ASCII.GetBytes(SECRET);
                 XmlSerializer serializer = getSerializer();
-                FileStream outputStreamW = new FileStream(filename, FileMode.Open);
+                outputStreamW = new FileStream(filename, FileMode.Open);
                 CryptoStream tempStreamR = new CryptoStream(outputStreamW, key.CreateDecryptor(), CryptoStreamMode.Read);
                 State state = (State)serializer.Deserialize(tempStreamR);
                 tempStreamR.Close();
@@ -239,6 +246,11 @@ namespace CRS290NET
                 Console.Error.WriteLine(e);
                 throw new ApplicationException("DESERIALIZZAZIONE");
             }
+            finally
+            {
+                if (outputStreamW != null)
+                    outputStreamW.Close();
+            }
         }
 
         /// <summary>
@@ -247,12 +259,13 @@ namespace CRS290NET
         /// <param name="state">stato</param>
         public static void writeFile(State state)
         {
+            FileStream outputStreamW = null;
             try
             {
                 Utilities.key.Key = System.Text.Encoding.ASCII.GetBytes(SECRET);
                 key.IV = System.Text.Encoding.ASCII.GetBytes(SECRET);
                 XmlSerializer serializer = getSerializer();
-                FileStream outputStreamW = new FileStream(SERIALIZATION_FILE, FileMode.Create);
+                outputStreamW = new FileStream(SERIALIZATION_FILE, FileMode.Create);
                 CryptoStream tempStreamW = new CryptoStream(outputStreamW, key.CreateEncryptor(),
                         CryptoStreamMode.Write);
                 serializer.Serialize(tempStreamW, state);
@@ -264,6 +277,11 @@ namespace CRS290NET
             {
                 Console.Error.WriteLine(e);
             }
+            finally
+            {
+                if (outputStreamW != null)
+                    outputStreamW.Close();
+            }
         }
 
         /// <summary>
@@ -273,6 +291,7 @@ namespace CRS290NET
         public static State readFromFile()
         {
             State state = null;
+            FileStream outputStreamW = null;
             try
             {
                 if (File.Exists(SERIALIZATION_FILE))
@@ -280,7 +299,7 @@ namespace CRS290NET
                     Utilities.key.Key = System.Text.Encoding.ASCII.GetBytes(SECRET);
                     key.IV = System.Text.Encoding.ASCII.GetBytes(SECRET);
                     XmlSerializer serializer = getSerializer();
-                    FileStream outputStreamW = new FileStream(SERIALIZATION_FILE, FileMode.Open);
+                    outputStreamW = new FileStream(SERIALIZATION_FILE, FileMode.Open);
                     CryptoStream tempStreamR = new CryptoStream(outputStreamW, key.CreateDecryptor(),
                         CryptoStreamMode.Read);
                     state = (State)serializer.Deserialize(tempStreamR);
@@ -293,6 +312,11 @@ namespace CRS290NET
             catch (Exception e)
             {
                 throw new ApplicationException("LETTURA");
+            }
+            finally
+            {
+                if (outputStreamW != null)
+                    outputStreamW.Close();
             }
         }
         private static void copyFromBackup()
@@ -639,9 +663,10 @@ namespace CRS290NET
         public static Comunicator importPlant(string filename)
         {
             Comunicator comunicator = null;
+            FileStream inputStreamR = null;
             try
             {
-                FileStream inputStreamR = new FileStream(filename, FileMode.Open);
+                inputStreamR = new FileStream(filename, FileMode.Open);
                 StreamReader reader = new StreamReader(inputStreamR);
                 // prima riga
                 string line = reader.ReadLine();
@@ -677,6 +702,11 @@ namespace CRS290NET
             {
                 comunicator = null;
                 throw new ImportException();
+            }
+            finally
+            {
+                if (inputStreamR != null)
+                    inputStreamR.Close();
             }
             return comunicator;
         }

@@ -34,5 +34,19 @@ namespace CRS290NET.Tests
             Assert.IsType<LanguageApplicationPanel>(State.getComunicatorPanel());
             State.FirstRun = false;
         }
+
+        [Fact]
+        public void CorruptStateFileStartsAfreshAndIsWrittenOver()
+        {
+            System.IO.File.WriteAllText(Utilities.SERIALIZATION_FILE, "not a state");
+            State.init();
+            Assert.True(State.FirstRun);
+            State.FirstRun = false;
+
+            State.getInstance().addComunicator(TestState.unit1942());
+            State.getInstance().store();
+
+            Assert.Equal("House", Assert.Single(Utilities.readFromFile().Comunicators).Name);
+        }
     }
 }
