@@ -30,12 +30,15 @@ namespace CRS290NET.Tests
             Assert.Equal(Resources.comunicatorPhoneNumberError,
                 Assert.Throws<PhoneNumberValidatorException>(() => ValidatorInputData.validatePhoneNumber("333-1234")).Message);
             Assert.Throws<PhoneNumberValidatorException>(() => ValidatorInputData.validatePhoneNumber(""));
+            Assert.Throws<PhoneNumberValidatorException>(() => ValidatorInputData.validatePhoneNumber("33312345678901234567890"));
+            Assert.Throws<ComunicatorTypeException>(() => ValidatorInputData.validateType(-1));
         }
 
         [Fact]
         public void UserCodeNeedsFourToTenDigitsAndItsConfirmation()
         {
             ValidatorInputData.validatePassword("0123456789", "0123456789");
+            ValidatorInputData.validatePassword("9876543210", "9876543210");
             Assert.Throws<ComunicatorPasswordException>(() => ValidatorInputData.validatePassword("123", "123"));
             Assert.Throws<ComunicatorPasswordException>(() => ValidatorInputData.validatePassword("01234567890", "01234567890"));
             Assert.Equal(Resources.comunicatorConfirmPasswordError,

@@ -66,6 +66,47 @@ namespace CRS290NET.Tests
         }
 
         [Fact]
+        public void AlarmEditorIsTallEnoughForItsSections()
+        {
+            State state = TestState.fresh();
+            Device alarm = TestState.device("Alarm", "SAI", DeviceAreas.SAI);
+            Comunicator unit = TestState.unit1942(alarm, TestState.device("Sections", "SAIPAR", DeviceAreas.SAI_PARTIALIZED));
+            state.SelectedComunicator = unit;
+            state.SelectedDevice = alarm;
+
+            EditDevicePanel panel = new EditDevicePanel();
+            panel.PerformLayout();
+
+            Assert.True(panel.PartPanel.Visible);
+            Assert.True(panel.PartPanel.Bottom <= panel.Height);
+        }
+
+        [Fact]
+        public void SectionsDeviceLeftAloneIsNotEdited()
+        {
+            State state = TestState.fresh();
+            Comunicator unit = TestState.unit1942(TestState.device("Sections", "SAIPAR", DeviceAreas.SAI_PARTIALIZED));
+            state.addComunicator(unit);
+            state.SelectedComunicator = unit;
+            state.SelectedArea = DeviceAreas.SAI;
+            GSMCRSMainForm form = GSMCRSMainForm.getInstance();
+            form.Show();
+            try
+            {
+                ShowDevicesPanel panel = new ShowDevicesPanel();
+                GSMCRSMainForm.setMainPanel(panel);
+                TestState.find<ShowDevicesPanel.DeviceButton>(panel)[0].Focus();
+                panel.getMenuPanel().MenuItems[0].MenuItems[TestState.menu(panel).IndexOf(Resources.editDevice)].PerformClick();
+
+                Assert.Same(panel, TestState.shown());
+            }
+            finally
+            {
+                form.Hide();
+            }
+        }
+
+        [Fact]
         public void NamedSectionsAreConfigured()
         {
             PartializationPanel panel = new PartializationPanel(new Device().Partializations, true);

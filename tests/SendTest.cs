@@ -43,7 +43,7 @@ namespace CRS290NET.Tests
             ValidatorInputData.validateHours("99");
             foreach (string bad in new[] { "", "40.1", "-1", "21.55", "warm" })
                 Assert.Throws<TemperatureException>(() => ValidatorInputData.validateTemperature(bad));
-            foreach (string bad in new[] { "", "0", "100", "2.5" })
+            foreach (string bad in new[] { "", "0", "100", "2.5", "99999999999" })
                 Assert.Throws<HoursException>(() => ValidatorInputData.validateHours(bad));
 
             Command timed = find(unit, DeviceAreas.CONFORT, Constants.TIMED_MANUAL_COMMAND_NAME);

@@ -97,6 +97,33 @@ namespace CRS290NET.Tests
         }
 
         /// <summary>
+        /// The text of the dialog that action opens, which is then answered with No.
+        /// </summary>
+        public static string dialogText(Action action)
+        {
+            string text = null;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is CustomDialog)
+                    {
+                        timer.Stop();
+                        text = find<Label>(form)[1].Text;
+                        form.DialogResult = DialogResult.No;
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return text;
+        }
+
+        /// <summary>
         /// The panel the main form shows now.
         /// </summary>
         public static Control shown()

@@ -98,5 +98,35 @@ namespace CRS290NET.Tests
             Assert.IsType<ApplicationPanel.ExitItem>(top.MenuItems[1]);
             Assert.Equal(Resources.back, setup.MenuItems[1].Text);
         }
+
+        [Fact]
+        public void ExitFromANewUnitWarnsThatItsChangesAreLost()
+        {
+            TestState.fresh();
+            MenuItem exit = new EditComunicatorPanel(Constants.NO_PARENT).getMenuPanel().MenuItems[1];
+
+            Assert.Equal(Resources.abortConfComText, TestState.dialogText(exit.PerformClick));
+        }
+
+        [Fact]
+        public void FocusedOnlyUnitOffersRun()
+        {
+            State state = TestState.fresh();
+            state.addComunicator(named("A"));
+            GSMCRSMainForm form = GSMCRSMainForm.getInstance();
+            form.Show();
+            try
+            {
+                ShowComunicatorPanel panel = new ShowComunicatorPanel();
+                GSMCRSMainForm.setMainPanel(panel);
+                TestState.find<ShowComunicatorPanel.ComunicatorButtom>(panel)[0].Focus();
+
+                Assert.Equal(new[] { Resources.run, Resources.setup, Resources.help }, TestState.menu(panel).ToArray());
+            }
+            finally
+            {
+                form.Hide();
+            }
+        }
     }
 }

@@ -61,9 +61,9 @@ namespace CRS290NET.gui
                 }
                 else
                 {
-                    // ExitItem keeps a copy of Updating taken at this moment, so setting Updating
-                    // later does not change the exit prompt.
-                    exitItem = new ExitItem(this.Updating);
+                    // ExitItem reads Updating when it is chosen, so a subclass that sets Updating
+                    // after this constructor still gets the abort prompt.
+                    exitItem = new ExitItem(this);
                     
                 }               
                 // execute builds the panel's controls once init has set up any menu items it
@@ -107,7 +107,7 @@ namespace CRS290NET.gui
                 }
                 else
                 {
-                    exitItem = new ExitItem(this.Updating);
+                    exitItem = new ExitItem(this);
                 }               
                 this.execute();               
                 this.addMenuItem(setupItem);
@@ -143,7 +143,7 @@ namespace CRS290NET.gui
             }
             else
             {
-                exitItem = new ExitItem(this.Updating);                
+                exitItem = new ExitItem(this);                
             }            
             this.execute();                    
             this.addMenuItem(setupItem);
@@ -180,6 +180,19 @@ namespace CRS290NET.gui
             set
             {
                 updating = value;
+            }
+        }
+        /// <summary>
+        /// Lets handler listen to the input panel only while this panel is shown, so a panel that
+        /// is left is not kept alive by it, and one shown again listens again.
+        /// </summary>
+        protected void listenToInputPanelWhileShown(EventHandler handler)
+        {
+            if (GSMCRSMainForm.Ip != null)
+            {
+                GSMCRSMainForm.Ip.EnabledChanged -= handler;
+                if (Parent != null)
+                    GSMCRSMainForm.Ip.EnabledChanged += handler;
             }
         }
         public virtual void updateIcon(ImageWrapper iw)
@@ -352,19 +365,20 @@ namespace CRS290NET.gui
             {
                 HelpForm helpForm = new HelpForm(this.panelId);
                 helpForm.ShowDialog();                
+                helpForm.Dispose();
             }
         }
 
         /// <summary>
-        /// Asks for confirmation before quitting; the text depends on whether an update was running
-        /// when the item was created.
+        /// Asks for confirmation before quitting; the text depends on whether the panel is updating
+        /// when the item is chosen.
         /// </summary>
         public class ExitItem : MenuItem
         {
-            private bool updating;
-            public ExitItem(bool updating)
+            private ApplicationPanel panel;
+            public ExitItem(ApplicationPanel panel)
             {
-                this.updating = updating;
+                this.panel = panel;
                 this.Text = Properties.Resources.exit;
                 this.Click += new EventHandler(exitEvent);
             }
@@ -372,7 +386,7 @@ namespace CRS290NET.gui
             {                
                 String title = Properties.Resources.confirmationTitle;
                 String text = "";
-                if (updating)
+                if (panel.Updating)
                 {
                     text = Properties.Resources.abortConfComText;
                 }

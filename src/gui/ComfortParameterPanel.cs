@@ -95,6 +95,11 @@ namespace CRS290NET.gui {
             ResumeLayout();
         }
 
+        protected override void OnParentChanged(EventArgs e) {
+            base.OnParentChanged(e);
+            listenToInputPanelWhileShown(new EventHandler(ipEnabledChanged));
+        }
+
         public override Int16 getId() {
             return Constants.COMFORT_PARAMETER_FORM;
         }

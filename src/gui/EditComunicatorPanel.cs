@@ -537,7 +537,7 @@ namespace CRS290NET.gui
             if (dr == DialogResult.OK)
             {
                 string file = fld.FileName;
-                // The dialog is disposed only on OK. On cancel it stays undisposed.
+                // The name is read before the dialog is disposed.
                 fld.Dispose();
 
                 // A null or empty file name is skipped without any message.
@@ -563,6 +563,10 @@ namespace CRS290NET.gui
                         }
                     }
                 }
+            }
+            else
+            {
+                fld.Dispose();
             }
         }
         
@@ -645,6 +649,12 @@ namespace CRS290NET.gui
 			
 			ResumeLayout();	
 		}
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            listenToInputPanelWhileShown(new EventHandler(ipEnabledChanged));
+        }
 		
 		#endregion
 		

@@ -199,7 +199,8 @@ namespace CRS290NET.gui
                 iconLabel.Height + iconButton.Height +
                 bookmarkCheck.Height + deviceTypeLabel.Height +
                 deviceTypeCombo.Height + gsmLabel.Height +
-                gsmIdText.Height + partPanel.Height;
+                gsmIdText.Height + parLabel.Height + pNameLabel.Height +
+                nameParText.Height + bookmarkParCheck.Height + partPanel.Height;
 
             deviceTypeCombo.select();
             addMenuItem(saveItem);
@@ -231,6 +232,12 @@ namespace CRS290NET.gui
                 Height -= GSMCRSMainForm.IpHeight;
             }
             ResumeLayout();
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            listenToInputPanelWhileShown(new EventHandler(ipEnabledChanged));
         }
 
         public override short getId()

@@ -164,8 +164,10 @@ namespace CRS290NET.gui {
                         // The parent drops the icon and the grid is rebuilt only after the file is
                         // removed; an exception shows its own message instead.
                         flag = Utilities.removeFileImageWrapper(iw.Id);
-                        parentPanel.removeIcon(iw);
-                        GSMCRSMainForm.setMainPanel(new ImagesManagerPanel(ParentPanel));
+                        if (flag) {
+                            parentPanel.removeIcon(iw);
+                            GSMCRSMainForm.setMainPanel(new ImagesManagerPanel(ParentPanel));
+                        }
                     } catch (Exception e1) {
                         flag = false;
                         message = e1.Message;
@@ -187,8 +189,8 @@ namespace CRS290NET.gui {
                     DialogResult result = dialog.ShowDialog();
                     if (result == DialogResult.OK) {
                         String fileName = dialog.FileName;
-                        // The dialog is disposed only on OK; the name is read first because it is
-                        // needed afterwards.
+                        // The name is read first because it is needed after the dialog is
+                        // disposed.
                         dialog.Dispose();
                         
                         if (fileName != null && fileName.Length > 0) {
@@ -196,6 +198,8 @@ namespace CRS290NET.gui {
                         }
                         // The panel is rebuilt so a newly imported image appears.
                         GSMCRSMainForm.setMainPanel(new ImagesManagerPanel(ParentPanel));
+                    } else {
+                        dialog.Dispose();
                     }
                 } catch (ImageImportException exeption) {
                     MessageDialog.showError(CRS290NET.Properties.Resources.importImageErrorTitle, exeption.Message);

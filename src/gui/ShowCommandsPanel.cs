@@ -317,13 +317,14 @@ namespace CRS290NET.gui
                             {
                                 state.store();
                                 String title = CRS290NET.Properties.Resources.wrongPasswordTrialTitle;
-                                String text = CRS290NET.Properties.Resources.wrongPasswordTrialTitle;
+                                String text = CRS290NET.Properties.Resources.wrongPasswordError;
                                 MessageDialog.showError(title, text);
 
                             }
                         }
 
                     }
+                    passForm.Dispose();
 
                 }
                 else

@@ -130,6 +130,15 @@ namespace CRS290NET.gui
                     addSetupItem();
                     addHelpItem();
                 }
+                else
+                {
+                    removeSetupItem();
+                    removeHelpItem();
+                    this.removeMenuItem(runItem);
+                    this.addMenuItem(runItem);
+                    addSetupItem();
+                    addHelpItem();
+                }
             }
 
         }

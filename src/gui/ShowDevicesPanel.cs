@@ -232,8 +232,10 @@ namespace CRS290NET.gui
                 if (buttonInFocus.getDevice().Area == DeviceAreas.SAI_PARTIALIZED) {
                     for (int i = 0; i < this.Controls.Count; i++) {
                         if (this.Controls[i].Focused) {
-                            // If the focused control is the last one, i + 1 is out of range and
-                            // this throws.
+                            // If the focused control is the last one, no security device is left
+                            // to edit with it.
+                            if (i + 1 == this.Controls.Count)
+                                return;
                             buttonInFocus = (DeviceButton)this.Controls[i + 1];
                         }
                     }

@@ -169,11 +169,12 @@ namespace CRS290NET.gui {
                                 MessageDialog.showError(CRS290NET.Properties.Resources.wrongPasswordTrialTitle, CRS290NET.Properties.Resources.passwordIncorrectError);
                             } catch (CRS290NET.gui.controller.WrongPasswordException) {
                                 state.store();
-                                MessageDialog.showError(CRS290NET.Properties.Resources.wrongPasswordTrialTitle, CRS290NET.Properties.Resources.wrongPasswordTrialTitle);
+                                MessageDialog.showError(CRS290NET.Properties.Resources.wrongPasswordTrialTitle, CRS290NET.Properties.Resources.wrongPasswordError);
 
                             }
                         }
                     }
+                    passF.Dispose();
                 } else {
                     MessageDialog.showError(CRS290NET.Properties.Resources.atLastOneCheckedTitle, CRS290NET.Properties.Resources.atLastOneCheckedTitle);
                 }

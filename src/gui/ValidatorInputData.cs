@@ -31,7 +31,7 @@ namespace CRS290NET.gui
                 {
                     long l = Int64.Parse(phoneNumber);
                 }
-                catch (FormatException)
+                catch (Exception)
                 {
                     throw new PhoneNumberValidatorException();
                 }
@@ -73,7 +73,7 @@ namespace CRS290NET.gui
 
         public static void validateType(int itemIndex)
         {
-            if(itemIndex<0 && itemIndex>=Comunicator.TYPES.Length)
+            if(itemIndex<0 || itemIndex>=Comunicator.TYPES.Length)
             {                
                throw new ComunicatorTypeException();
             }
@@ -229,7 +229,7 @@ namespace CRS290NET.gui
                     }
 
                 }
-                catch (FormatException)
+                catch (Exception)
                 {
                     throw new HoursException();
                 }
@@ -247,15 +247,15 @@ namespace CRS290NET.gui
             {
                 try
                 {
-                    int insertPassword = Int32.Parse(password);
-                    int cPassword = Int32.Parse(comunicator.Password);
+                    long insertPassword = Int64.Parse(password);
+                    long cPassword = Int64.Parse(comunicator.Password);
                     if (insertPassword != cPassword)
                     {
                         throw new PasswordException();
                     }
 
                 }
-                catch (FormatException)
+                catch (Exception)
                 {
                     throw new PasswordException();
                 }
@@ -270,7 +270,7 @@ namespace CRS290NET.gui
             Boolean isNumber = false;
             try
             {
-                int n = Int32.Parse(text);
+                long n = Int64.Parse(text);
                 isNumber = true;
             }
             catch (FormatException)
