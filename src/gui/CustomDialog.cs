@@ -201,6 +201,8 @@ namespace CRS290NET.gui
 
         private void okItem_Click(object sender, EventArgs e)
         {
+            if (timer != null)
+                timer.Dispose();
             this.DialogResult = DialogResult.OK;
         }
 
@@ -220,6 +222,7 @@ namespace CRS290NET.gui
         /// </summary>
         private void timer_Tick(object sender, EventArgs e)
         {
+            timer.Dispose();
             this.DialogResult = DialogResult.OK;
             Close();
         }

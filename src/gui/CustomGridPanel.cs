@@ -119,8 +119,8 @@ namespace CRS290NET.gui
                 heightInternalPanel = value.Height;
                 cellSizeSetted = true;
 
-                // The new size is applied only by an OnPaint that runs with changed set; this
-                // setter does not set it.
+                // The new size is applied by the OnPaint that this refresh runs.
+                changed = true;
                 this.Refresh();
             }
         }
@@ -149,13 +149,13 @@ namespace CRS290NET.gui
             // wide over 3 columns gives 80; any remainder stays unused.
             if (!cellSizeSetted)
             {
+                changed |= widthInternalPanel != Width / colls || heightInternalPanel != Height / rows;
                 widthInternalPanel = Width / colls;
                 heightInternalPanel = Height / rows;
             }
 
             
-            // Layout is redone only after a control is added or removed, so plain repaints do not
-            // keep moving the hosted controls.
+            // Layout is redone only after a control is added or removed or the cells are resized.
             if (changed)
             {
             for (int i = 0; i < rows; i++)
@@ -172,9 +172,7 @@ namespace CRS290NET.gui
                         // allineamento controllo orizzontale
                         if (panels[i, k].Controls[0].Width < widthInternalPanel)
                         {
-                            // The offset is added to the control's current Location rather than
-                            // set outright, so each relayout shifts it again; e.g. a 40 wide
-                            // control in an 80 wide cell moves 20 right every time.
+                            // e.g. a 40 wide control in an 80 wide cell is placed 20 from the left.
                             hDelta = (widthInternalPanel - panels[i, k].Controls[0].Width) / 2;
                         }
                         // allineamento controllo verticale
@@ -183,7 +181,7 @@ namespace CRS290NET.gui
                             vDelta = (heightInternalPanel - panels[i, k].Controls[0].Height) / 2;
                         }
 
-                        panels[i, k].Controls[0].Location = new Point(panels[i, k].Controls[0].Location.X + hDelta, panels[i, k].Controls[0].Location.Y + vDelta);
+                        panels[i, k].Controls[0].Location = new Point(hDelta, vDelta);
                     }
                     // Each cell is placed from its left or upper neighbour, so the loop order
                     // (rows, then columns) must be kept for those neighbours to be placed first.
@@ -499,10 +497,10 @@ namespace CRS290NET.gui
                                     {
                                         // Starts from the second-to-last row and moves up until a
                                         // control is found in the column to the left; if no row
-                                        // has one this loop does not end.
+                                        // has one it stops at the top row and prev stays null.
                                         int l = rows-1;
                                         prev = getControl(l-1, k - 1);
-                                        while (prev == null)
+                                        while (prev == null && l > 1)
                                         {
                                             l--;
                                             prev = getControl(l-1, k-1);

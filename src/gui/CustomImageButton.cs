@@ -90,6 +90,7 @@ namespace CRS290NET.gui
             // to one line.
             Graphics gc = this.CreateGraphics();
             SizeF size = gc.MeasureString(text, this.Font);
+            gc.Dispose();
             label.Width = (int)size.Width;           
             this.Controls.Add(label);
             if (label != null)
@@ -318,7 +319,7 @@ namespace CRS290NET.gui
                     int pitWidth = this.Width - this.imagebox.Width;
                     this.imagebox.Location = new Point(pitWidth / 2, height / 2);
                     this.label.Width = this.Width;
-                    this.label.Location = new Point(this.Location.X, height / 2 + this.imagebox.Height);
+                    this.label.Location = new Point(0, height / 2 + this.imagebox.Height);
                 }
                 else if (this.labelPosition == LabelPositionType.RIGHT)
                 {
@@ -336,7 +337,7 @@ namespace CRS290NET.gui
                     if (label.Height >= this.Height)
                     {
                         label.Height = this.Height;
-                        this.label.Location = new Point(width / 2 + this.imagebox.Width, this.Location.Y);
+                        this.label.Location = new Point(width / 2 + this.imagebox.Width, 0);
                     }
                     else
                     {
@@ -399,6 +400,7 @@ namespace CRS290NET.gui
             {
                 Graphics gc = this.CreateGraphics();
                 SizeF size = gc.MeasureString(label.Text, this.Font);
+                gc.Dispose();
                 // The line count is the floor of text width over label width, plus 1. Text 250
                 // wide in a 100 wide label gives 3 lines. An exact fit such as 100 over 100 still
                 // adds one extra line.

@@ -128,14 +128,15 @@ namespace CRS290NET.gui
             // itself.
             if (cmi.Focused)
             {
-                // A new brush is created on every paint and not disposed.
                 Brush colorRectangle = new SolidBrush(BorderColor);
                 e.Graphics.FillRectangle(colorRectangle, 0, 0, Width, Height);
+                colorRectangle.Dispose();
             }
             else
             {
                 Brush colorRectangle = new SolidBrush(Color.Black);
                 e.Graphics.FillRectangle(colorRectangle, 0, 0, Width, Height);
+                colorRectangle.Dispose();
             }
         }
     }

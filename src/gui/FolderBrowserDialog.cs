@@ -32,11 +32,13 @@ namespace CRS290NET.gui
 			}
 		}
 
-		public void Dispose() {
+		protected override void Dispose(bool disposing) {
 			try {
-				m_dialog.Dispose();
+				if (disposing)
+					m_dialog.Dispose();
 			} catch (Exception) {
 			}
+			base.Dispose(disposing);
 		}
 	}
 }

@@ -54,6 +54,8 @@ namespace CRS290NET.gui {
             g.FillRectangle(borderColor, x - Constants.BORDER_SIZE, y - Constants.BORDER_SIZE,
                 image.Width + Constants.BORDER_SIZE * 2, image.Height + Constants.BORDER_SIZE * 2);
             g.DrawImage(image, x, y);
+            borderColor.Dispose();
+            image.Dispose();
         }
 
         /// <summary>
@@ -63,6 +65,7 @@ namespace CRS290NET.gui {
         /// <param name="e">EventArgs</param>
         private void timer_Tick(object o, EventArgs e)
         {
+            timer.Dispose();
             this.Close();
         }
     }
