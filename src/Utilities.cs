@@ -174,7 +174,6 @@ namespace CRS290NET
                     {
                         Image resizedBitmap = scaleImage(bitmap,
                         Constants.ICON_WIDTH, Constants.ICON_WIDTH);
-                        fileinfo.Close();
                         FileStream filestream = new FileStream(
                              IMPORTED_PICS_FOLDER + "/" + index,
                              FileMode.Create);
@@ -189,9 +188,12 @@ namespace CRS290NET
             catch (Exception)
             {
                 result = false;
+                throw new ImageImportException();
+            }
+            finally
+            {
                 if (fileinfo != null)
                     fileinfo.Close();
-                throw new ImageImportException();
             }
             return result;
         }
